@@ -1,0 +1,7 @@
+namespace Borland.Delphi
+{
+    /// <summary>
+    /// Callback given the instance being freed.
+    /// </summary>
+    public delegate void TVCLFreeNotify(object AInstance);
+}

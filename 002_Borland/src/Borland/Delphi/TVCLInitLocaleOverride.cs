@@ -1,0 +1,7 @@
+namespace Borland.Delphi
+{
+    /// <summary>
+    /// Callback that sets locale settings in place of the defaults.
+    /// </summary>
+    public delegate void TVCLInitLocaleOverride();
+}
