@@ -5,6 +5,10 @@ using Borland.Delphi;
 using Borland.Delphi.Units;
 namespace e_client.Units {
 public sealed class e_client {
+  public static void Main()
+   {
+     Run();
+   }
   public static void Run()
    {
      Borland.Delphi.Units.System.IsConsole =true;

@@ -11,6 +11,6 @@ namespace Borland.Delphi
         /// <summary>
         /// Returns whether AName was found; ACode receives the member.
         /// </summary>
-        bool GetMethodAddress([TAliasType(typeof(TNetClass))] TNetClass AClass, [In] string AName, out MemberInfo ACode);
+        bool GetMethodAddress([TAliasType(typeof(TClass))] TClass AClass, [In] string AName, out MemberInfo ACode);
     }
 }

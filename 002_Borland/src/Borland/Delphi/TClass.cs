@@ -1,0 +1,9 @@
+namespace Borland.Delphi
+{
+    /// <summary>
+    /// Delphi class reference type (class of TObject).
+    /// </summary>
+    public class TClass
+    {
+    }
+}
