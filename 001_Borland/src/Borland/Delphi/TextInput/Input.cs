@@ -6,9 +6,9 @@ namespace Borland.Delphi.TextInput
     public sealed class Input
     {
         /// <summary>
-        /// What is left of the current line before its line end; null once the line end is skipped.
+        /// Whether the current line was read and only its line end is left.
         /// </summary>
-        private static System.String Line;
+        private static System.Boolean AtLineEnd;
 
         /// <summary>
         /// Returns the characters up to the line end and leaves the line end unread; "" at the
@@ -16,9 +16,10 @@ namespace Borland.Delphi.TextInput
         /// </summary>
         public static System.String ReadWideString()
         {
-            System.String S = Line ?? System.Console.In.ReadLine() ?? "";
-            Line = "";
-            return S;
+            if (AtLineEnd)
+                return "";
+            AtLineEnd = true;
+            return System.Console.In.ReadLine() ?? "";
         }
 
         /// <summary>
@@ -26,9 +27,9 @@ namespace Borland.Delphi.TextInput
         /// </summary>
         public static void ReadLn()
         {
-            if (Line == null)
+            if (!AtLineEnd)
                 System.Console.In.ReadLine();
-            Line = null;
+            AtLineEnd = false;
         }
     }
 }
