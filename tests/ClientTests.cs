@@ -10,16 +10,18 @@ namespace Tests
     public class ClientTests
     {
         [Fact]
-        public void SendsTypedLinesBackToBackUntilExit()
+        public void ShowsWhatTheServerSendsAndSendsTypedLinesUntilExit()
         {
             var listener = new TcpListener(IPAddress.Loopback, 1368);
             listener.Start();
             try
             {
                 using var client = new RunningProgram("e_client");
+                using TcpClient connection = listener.AcceptTcpClient();
+                connection.GetStream().Write(Encoding.ASCII.GetBytes("#7 : relayed\r\n"));
+                client.WaitFor("^#7 : relayed$");
                 client.Input.Write("hello\nworld\r\nexit\nafter\n");
                 client.Input.Close();
-                using TcpClient connection = listener.AcceptTcpClient();
                 connection.ReceiveTimeout = 20000;
                 Assert.Equal("helloworld", new StreamReader(connection.GetStream(), Encoding.ASCII).ReadToEnd());
                 client.WaitForExit();

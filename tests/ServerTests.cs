@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -50,6 +51,26 @@ namespace Tests
 
             b.Close();
             server.WaitFor("^#" + hashB + " fermé$");
+
+            // A connection reset ends A's slot the same way, and the server goes on.
+            a.Client.Close(0);
+            server.WaitFor("^#" + hashA + " fermé$");
+            using var c = new TcpClient("127.0.0.1", 1368);
+            server.WaitFor(@"^#-?\d+ connecté !$", 3);
+        }
+
+        [Fact]
+        public void KeepsEverySlotWhenClientsComeAndGoAtOnce()
+        {
+            using var server = new RunningProgram("e_server");
+            server.WaitFor(" En attente de conexion$");
+
+            Enumerable.Range(0, 20).AsParallel().WithDegreeOfParallelism(20).ForAll(n =>
+            {
+                for (int k = 0; k < 20; k++)
+                    new TcpClient("127.0.0.1", 1368).Close();
+            });
+            server.WaitFor(" fermé", 400);
         }
     }
 }

@@ -3,8 +3,10 @@ namespace client.Units {
     using Borland.Delphi.TextOutput;
     using Borland.Delphi.Units;
     using Borland.Delphi;
+    using System.IO;
     using System.Net.Sockets;
     using System.Text;
+    using System.Threading;
 
 
     public sealed class client {
@@ -16,7 +18,20 @@ namespace client.Units {
             // reaches Run's handler.
             tcpclient = new TcpClient("127.0.0.1", 1368);
             NS = tcpclient.GetStream();
+            // Shows what the server sends while lines are typed.
+            new Thread(Receive) { IsBackground = true }.Start();
             lol();
+        }
+        public static void Receive() {
+            byte[] buff = new byte[257];
+            try {
+                int Read;
+                while ((Read = NS.Read(buff, 0, buff.Length)) != 0)
+                    Output.WriteWideString(Encoding.ASCII.GetString(buff, 0, Read), 0);
+            }
+            catch (IOException) {
+                // The connection is gone; lol's next write reports it.
+            }
         }
         public static void lol() {
             string password = "";

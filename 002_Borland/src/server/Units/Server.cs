@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -15,6 +16,9 @@ namespace server.Units
 
         public static TSlot[] Slots;
 
+        // Held while Slots or one of its slots is changed, so that threads lose no slot.
+        public static readonly object SlotsLock = new object();
+
         public static void Init()
         {
             // Listens on all interfaces at port 1368.
@@ -27,40 +31,47 @@ namespace server.Units
 
         public static void AddSlot()
         {
-            // The new slot goes at the end, so index equals the old length (0 when Slots is null).
-            int index = Slots != null ? Slots.Length : 0;
-            var newArray = new TSlot[index + 1];
-            if (Slots != null)
-                Array.Copy(Slots, newArray, Math.Min(Slots.Length, index + 1));
-            Slots = newArray;
+            lock (SlotsLock)
+            {
+                // The new slot goes at the end, so index equals the old length (0 when Slots is
+                // null).
+                int index = Slots != null ? Slots.Length : 0;
+                var newArray = new TSlot[index + 1];
+                if (Slots != null)
+                    Array.Copy(Slots, newArray, Math.Min(Slots.Length, index + 1));
+                Slots = newArray;
 
-            // The thread is started before Data and Free are set, so it may run against a slot not
-            // yet fully filled.
-            Slots[index].T = new Thread(Client);
-            // This hash is the key used by GetID and DelSlot to find the slot again after the
-            // array is reallocated.
-            Slots[index].Hash = Slots[index].GetHashCode();
-            Slots[index].T.Start(Slots[index].Hash);
+                // The thread is started before Data and Free are set; it waits for the lock to
+                // mark its slot in use.
+                Slots[index].T = new Thread(Client);
+                // This hash is the key used by GetID and DelSlot to find the slot again after the
+                // array is reallocated.
+                Slots[index].Hash = Slots[index].GetHashCode();
+                Slots[index].T.Start(Slots[index].Hash);
 
-            Slots[index].Data = "";
-            Slots[index].Free = true;
+                Slots[index].Data = "";
+                Slots[index].Free = true;
+            }
         }
 
         public static void DelSlot(int Hash)
         {
-            int ID = GetID(Hash);
-            Slots[ID].T = null; // Free
-            Slots[ID].Hash = 0;
-            Slots[ID].Data = null; // Free
-            Slots[ID].Free = true;
+            lock (SlotsLock)
+            {
+                int ID = GetID(Hash);
+                Slots[ID].T = null; // Free
+                Slots[ID].Hash = 0;
+                Slots[ID].Data = null; // Free
+                Slots[ID].Free = true;
 
-            // Moves the last slot into the removed position, then the array is cut by one, so slot
-            // order is not kept.
-            Slots[ID] = Slots[(Slots != null ? Slots.Length : 0) - 1];
-            var newArray = new TSlot[((Slots?.Length ?? 0) - 1)];
-            if (Slots != null)
-                Array.Copy(Slots, newArray, Math.Min(Slots.Length, newArray.Length));
-            Slots = newArray;
+                // Moves the last slot into the removed position, then the array is cut by one, so
+                // slot order is not kept.
+                Slots[ID] = Slots[(Slots != null ? Slots.Length : 0) - 1];
+                var newArray = new TSlot[((Slots?.Length ?? 0) - 1)];
+                if (Slots != null)
+                    Array.Copy(Slots, newArray, Math.Min(Slots.Length, newArray.Length));
+                Slots = newArray;
+            }
         }
 
         /// <summary>
@@ -95,7 +106,7 @@ namespace server.Units
 
             // Blocks until a client connects; only then is the slot marked in use.
             TcpClient Client = Listener.AcceptTcpClient();
-            Slots[GetID(Hash)].Free = false;
+            lock (SlotsLock) Slots[GetID(Hash)].Free = false;
 
             Console.Write("#");
             Console.Write(Hash);
@@ -106,60 +117,70 @@ namespace server.Units
             AddSlot();
 
             var SocketData = Client.GetStream();
-            // Reads at most 257 bytes at a time; a read of 0 means the client closed the stream.
-            int Read = SocketData.Read(cop, 0, 257);
-            if (Read != 0)
+            try
             {
-                string Data = "";
-                do
+                // Reads at most 257 bytes at a time; a read of 0 means the client closed the
+                // stream.
+                int Read = SocketData.Read(cop, 0, 257);
+                if (Read != 0)
                 {
-                    Data += Encoding.ASCII.GetString(cop, 0, Read);
-                    // Text under 8 characters is kept and joined with the next read before it is
-                    // used.
-                    if ((Data?.Length ?? 0) >= 8)
+                    string Data = "";
+                    do
                     {
-                        Console.Write("#");
-                        Console.Write(Hash);
-                        Console.Write(" Recu : ");
-                        Console.Write(Data);
-                        Console.WriteLine();
-
-                        Slots[GetID(Hash)].Data = Data;
-
-                        int i = 0;
+                        Data += Encoding.ASCII.GetString(cop, 0, Read);
+                        // Text under 8 characters is kept and joined with the next read before it
+                        // is used.
+                        if ((Data?.Length ?? 0) >= 8)
                         {
-                            // tmp is the last index; after the increment it is the loop end, so
-                            // with one slot the loop runs once.
-                            int tmp = ((Slots != null ? Slots.Length : 0) - 1);
-                            if (tmp >= i)
-                            {
-                                tmp++;
-                                do
-                                {
-                                    // Only other clients that are connected are sent, each with
-                                    // its latest stored message.
-                                    if ((Slots[i].Hash != Hash) && (Slots[i].Free == false))
-                                    {
-                                        Console.Write("#");
-                                        Console.Write(Slots[i].Hash);
-                                        Console.Write(" : ");
-                                        Console.Write(Slots[i].Data);
-                                        Console.WriteLine();
-                                        var SendingValue = Encoding.ASCII.GetBytes("#" + Slots[i].Hash + " : " + Slots[i].Data + "\r\n");
-                                        SocketData.Write(SendingValue, 0, SendingValue != null ? SendingValue.Length : 0);
-                                    }
+                            Console.Write("#");
+                            Console.Write(Hash);
+                            Console.Write(" Recu : ");
+                            Console.Write(Data);
+                            Console.WriteLine();
 
-                                    i++;
-                                } while (i != tmp);
+                            lock (SlotsLock) Slots[GetID(Hash)].Data = Data;
+
+                            // Slots is read once, as AddSlot and DelSlot may replace it meanwhile.
+                            TSlot[] Current = Slots;
+                            int i = 0;
+                            {
+                                // tmp is the last index; after the increment it is the loop end, so
+                                // with one slot the loop runs once.
+                                int tmp = ((Current != null ? Current.Length : 0) - 1);
+                                if (tmp >= i)
+                                {
+                                    tmp++;
+                                    do
+                                    {
+                                        // Only other clients that are connected are sent, each with
+                                        // its latest stored message.
+                                        if ((Current[i].Hash != Hash) && (Current[i].Free == false))
+                                        {
+                                            Console.Write("#");
+                                            Console.Write(Current[i].Hash);
+                                            Console.Write(" : ");
+                                            Console.Write(Current[i].Data);
+                                            Console.WriteLine();
+                                            var SendingValue = Encoding.ASCII.GetBytes("#" + Current[i].Hash + " : " + Current[i].Data + "\r\n");
+                                            SocketData.Write(SendingValue, 0, SendingValue != null ? SendingValue.Length : 0);
+                                        }
+
+                                        i++;
+                                    } while (i != tmp);
+                                }
                             }
+
+                            // Clears the buffer so the next message starts empty.
+                            Data = "";
                         }
 
-                        // Clears the buffer so the next message starts empty.
-                        Data = "";
-                    }
-
-                    Read = SocketData.Read(cop, 0, 257);
-                } while (Read != 0);
+                        Read = SocketData.Read(cop, 0, 257);
+                    } while (Read != 0);
+                }
+            }
+            catch (IOException)
+            {
+                // A connection dropped without a close ends as a close does.
             }
 
             Console.Write("#");

@@ -23,13 +23,13 @@ namespace Borland.Vcl.Units
             C1 = 1e-15;
             C2 = 1e-12;
 
-            // MinValue here is the most negative finite value, not the smallest positive one.
-            MinSingle = float.MinValue;
+            // The Min limits of the floating types are their smallest positive values.
+            MinSingle = float.Epsilon;
             MaxSingle = float.MaxValue;
-            MinDouble = double.MinValue;
+            MinDouble = double.Epsilon;
             MaxDouble = double.MaxValue;
             // Extended is mapped to double, so it shares the double limits.
-            MinExtended = double.MinValue;
+            MinExtended = double.Epsilon;
             MaxExtended = double.MaxValue;
             // Negating MaxValue keeps the range symmetric: MinComp is -9223372036854775807, one
             // above Int64.MinValue.

@@ -429,6 +429,7 @@ namespace Borland.Vcl.Units
                         System.Object value = key.GetValue(appPath);
                         if (value == null)
                             value = key.GetValue(System.String.Empty);
+                        key.Close();
 
                         System.String lang = value as System.String;
                         if (!System.String.IsNullOrEmpty(lang))
