@@ -20,7 +20,7 @@ namespace client.Units {
             NS = tcpclient.GetStream();
             // Shows what the server sends while lines are typed.
             new Thread(Receive) { IsBackground = true }.Start();
-            lol();
+            SendLines();
         }
         public static void Receive() {
             byte[] buff = new byte[257];
@@ -30,20 +30,20 @@ namespace client.Units {
                     Output.WriteWideString(Encoding.ASCII.GetString(buff, 0, Read), 0);
             }
             catch (IOException) {
-                // The connection is gone; lol's next write reports it.
+                // The connection is gone; the next write in SendLines reports it.
             }
         }
-        public static void lol() {
-            string password = "";
+        public static void SendLines() {
+            string line = "";
             while (tcpclient.Connected) {
-                password = Input.ReadWideString();
+                line = Input.ReadWideString();
                 Input.ReadLn();
 
-                if (password == "exit") break;
+                if (line == "exit") break;
 
                 // ASCII encoding turns non-ASCII characters into '?'. No terminator is added, so
                 // lines reach the server back to back.
-                byte[] buff = Encoding.ASCII.GetBytes(password);
+                byte[] buff = Encoding.ASCII.GetBytes(line);
 
                 NS.Write(buff, 0, buff.Length);
             }
