@@ -96,7 +96,7 @@ namespace server.Units
 
         public static void Client(object OHash)
         {
-            var cop = new byte[257];
+            var Buffer = new byte[257];
             int Hash = (int)OHash;
 
             Console.Write("#");
@@ -121,13 +121,13 @@ namespace server.Units
             {
                 // Reads at most 257 bytes at a time; a read of 0 means the client closed the
                 // stream.
-                int Read = SocketData.Read(cop, 0, 257);
+                int Read = SocketData.Read(Buffer, 0, Buffer.Length);
                 if (Read != 0)
                 {
                     string Data = "";
                     do
                     {
-                        Data += Encoding.ASCII.GetString(cop, 0, Read);
+                        Data += Encoding.ASCII.GetString(Buffer, 0, Read);
                         // Text under 8 characters is kept and joined with the next read before it
                         // is used.
                         if ((Data?.Length ?? 0) >= 8)
@@ -174,7 +174,7 @@ namespace server.Units
                             Data = "";
                         }
 
-                        Read = SocketData.Read(cop, 0, 257);
+                        Read = SocketData.Read(Buffer, 0, Buffer.Length);
                     } while (Read != 0);
                 }
             }
