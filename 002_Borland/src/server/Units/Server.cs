@@ -66,10 +66,9 @@ namespace server.Units
 
                 // Moves the last slot into the removed position, then the array is cut by one, so
                 // slot order is not kept.
-                Slots[ID] = Slots[(Slots != null ? Slots.Length : 0) - 1];
-                var newArray = new TSlot[((Slots?.Length ?? 0) - 1)];
-                if (Slots != null)
-                    Array.Copy(Slots, newArray, Math.Min(Slots.Length, newArray.Length));
+                Slots[ID] = Slots[Slots.Length - 1];
+                var newArray = new TSlot[Slots.Length - 1];
+                Array.Copy(Slots, newArray, newArray.Length);
                 Slots = newArray;
             }
         }
@@ -130,7 +129,7 @@ namespace server.Units
                         Data += Encoding.ASCII.GetString(Buffer, 0, Read);
                         // Text under 8 characters is kept and joined with the next read before it
                         // is used.
-                        if ((Data?.Length ?? 0) >= 8)
+                        if (Data.Length >= 8)
                         {
                             Console.Write("#");
                             Console.Write(Hash);
@@ -142,31 +141,19 @@ namespace server.Units
 
                             // Slots is read once, as AddSlot and DelSlot may replace it meanwhile.
                             TSlot[] Current = Slots;
-                            int i = 0;
+                            for (int i = 0; i < Current.Length; i++)
                             {
-                                // tmp is the last index; after the increment it is the loop end, so
-                                // with one slot the loop runs once.
-                                int tmp = ((Current != null ? Current.Length : 0) - 1);
-                                if (tmp >= i)
+                                // Only other clients that are connected are sent, each with its
+                                // latest stored message.
+                                if ((Current[i].Hash != Hash) && (Current[i].Free == false))
                                 {
-                                    tmp++;
-                                    do
-                                    {
-                                        // Only other clients that are connected are sent, each with
-                                        // its latest stored message.
-                                        if ((Current[i].Hash != Hash) && (Current[i].Free == false))
-                                        {
-                                            Console.Write("#");
-                                            Console.Write(Current[i].Hash);
-                                            Console.Write(" : ");
-                                            Console.Write(Current[i].Data);
-                                            Console.WriteLine();
-                                            var SendingValue = Encoding.ASCII.GetBytes("#" + Current[i].Hash + " : " + Current[i].Data + "\r\n");
-                                            SocketData.Write(SendingValue, 0, SendingValue != null ? SendingValue.Length : 0);
-                                        }
-
-                                        i++;
-                                    } while (i != tmp);
+                                    Console.Write("#");
+                                    Console.Write(Current[i].Hash);
+                                    Console.Write(" : ");
+                                    Console.Write(Current[i].Data);
+                                    Console.WriteLine();
+                                    var SendingValue = Encoding.ASCII.GetBytes("#" + Current[i].Hash + " : " + Current[i].Data + "\r\n");
+                                    SocketData.Write(SendingValue, 0, SendingValue.Length);
                                 }
                             }
 
