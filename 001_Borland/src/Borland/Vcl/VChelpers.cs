@@ -14,10 +14,10 @@ namespace Borland.Vcl
     /// an Int32.
     /// </summary>
     [Borland.Delphi.TSubrange]
-    [Borland.Delphi.TUInt32Subrange(1u, 2147483647u, typeof(System.UInt32))]
+    [Borland.Delphi.TUInt32Subrange(1u, System.Int32.MaxValue, typeof(System.UInt32))]
     public enum TSoundexLength : System.UInt32
     {
         MinValue = 1u,
-        MaxValue = 2147483647u,
+        MaxValue = System.Int32.MaxValue,
     }
 }
