@@ -38,7 +38,7 @@ namespace server.Units
                 int index = Slots != null ? Slots.Length : 0;
                 var newArray = new TSlot[index + 1];
                 if (Slots != null)
-                    Array.Copy(Slots, newArray, Math.Min(Slots.Length, index + 1));
+                    Array.Copy(Slots, newArray, Slots.Length);
                 Slots = newArray;
 
                 // The thread is started before Data and Free are set; it waits for the lock to
